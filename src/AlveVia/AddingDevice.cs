@@ -298,10 +298,9 @@ namespace AlveVia
         {
             foreach (DeviceList item in _DL)
             {
-                // A device counts as a duplicate if it shares IP, port and order, or for serial
-                // records, COM name and order; serial records compare against the combo selection,
-                // not Program state.
-                if ((item.DeviceConInfo.IpSelection == 1) && (item.DeviceConInfo.IpAddress.Equals(Program._ip))
+                // A new TCP device is a duplicate of a TCP record with the same IP, port and order;
+                // a new serial device of a serial record with the same COM name and order.
+                if ((Program._ipSelection == "1") && (item.DeviceConInfo.IpSelection == 1) && (item.DeviceConInfo.IpAddress.Equals(Program._ip))
                     && (item.DeviceConInfo.Port == Program._port) && (item.DeviceConInfo.DeviceOrder == Program._deviceOrder))
                 {
                     //aynı ip de başka bir cihaz var
@@ -309,9 +308,7 @@ namespace AlveVia
                 }
                 else
                 {
-                    // comboCom.SelectedItem is null when no port is selected, which makes ToString
-                    // throw here.
-                    if ((item.DeviceConInfo.IpSelection == 0) && (item.DeviceConInfo.ComAddress.Equals(comboCom.SelectedItem.ToString()))
+                    if ((Program._ipSelection == "0") && (item.DeviceConInfo.IpSelection == 0) && (item.DeviceConInfo.ComAddress.Equals(comboCom.SelectedItem.ToString()))
                         && (item.DeviceConInfo.DeviceOrder == Program._deviceOrder))
                     {
                         //aynı comportta başka cihaz var
@@ -409,65 +406,8 @@ namespace AlveVia
                         }
                         else
                         {
-
-                            _deviceInfoResult = Builder.GetDeviceInfoResult(values);
-
-                            if (_deviceInfoResult != null)                            
-                            {
-                                address = 0x0080;
-                                howmany = 0x0001;
-                                try
-                                {
-                                    connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), 0x0080, 0x0001, ref values, Program._ipSelection);
-                                }
-                                catch
-                                {
-                                    connection = false;
-                                }
-                                finally
-                                {
-                                    if (connection)
-                                    {
-                                        devicetype = _deviceInfoResult.devicetype;
-                                        // The single register at 0x0080 selects the suffix
-                                        // appended to the base type; an unknown value gives
-                                        // "-undefined" and sub type 0xFF.
-                                        if (values[0] == 0x0018)
-                                        {
-                                            // device is PMT or MOT
-                                            devicetype = devicetype + "-11-RS485";
-                                            _subDeviceType = 0;
-                                        }
-                                        else if (values[0] == 0x0064)
-                                        {
-                                            // device is Encoder                                            
-                                            devicetype = devicetype + "-13-RS485";
-                                            _subDeviceType = 1;
-                                        }
-                                        else if (values[0] == 0x0038)
-                                        {
-                                            // device is key pad                                            
-                                            devicetype = devicetype + "-15-RS485";
-                                            _subDeviceType = 2;
-                                        }
-                                        else
-                                        {
-                                            devicetype = devicetype + "-undefined";
-                                            _subDeviceType = 0xFF;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        _deviceInfoResult = null;
-                                        _subDeviceType = -1;
-                                    }
-                                }
-                            }
-                            else
-                            {
-                                _deviceInfoResult = null;
-                                _subDeviceType = -1;
-                            }
+                            control = false;
+                            readDeviceType();
 
                             // When the type read fails _deviceInfoResult is null here, so this
                             // assignment throws a NullReferenceException.
@@ -475,8 +415,7 @@ namespace AlveVia
                         }
 
                         mb.Close(Program._ipSelection);
-                        // control is static and set to true on any failed read, so once set it
-                        // stays true for later dialogs until something resets it.
+                        // control is static: a failed read sets it, a successful read resets it.
                         if (control==false)//check if devices are connected
                         {
                             GC.Collect();
@@ -601,64 +540,7 @@ namespace AlveVia
 
 
 
-                            _deviceInfoResult = Builder.GetDeviceInfoResult(values);
-
-                            if (_deviceInfoResult != null)
-                            {
-                                address = 0x0080;
-                                howmany = 0x0001;
-                                try
-                                {
-                                    connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), 0x0080, 0x0001, ref values, Program._ipSelection);
-                                }
-                                catch
-                                {
-                                    connection = false;
-                                }
-                                finally
-                                {
-                                    if (connection)
-                                    {
-                                        devicetype = _deviceInfoResult.devicetype;
-                                        // Same suffix table as the add path: 0x0018, 0x0064 and
-                                        // 0x0038 map to -11, -13 and -15 with sub types 0, 1 and
-                                        // 2.
-                                        if (values[0] == 0x0018)
-                                        {
-                                            // device is PMT or MOT
-                                            devicetype = devicetype + "-11-RS485";
-                                            _subDeviceType = 0;
-                                        }
-                                        else if (values[0] == 0x0064)
-                                        {
-                                            // device is Encoder                                            
-                                            devicetype = devicetype + "-13-RS485";
-                                            _subDeviceType = 1;
-                                        }
-                                        else if (values[0] == 0x0038)
-                                        {
-                                            // device is key pad                                            
-                                            devicetype = devicetype + "-15-RS485";
-                                            _subDeviceType = 2;
-                                        }
-                                        else
-                                        {
-                                            devicetype = devicetype + "-undefined";
-                                            _subDeviceType = 0xFF;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        _deviceInfoResult = null;
-                                        _subDeviceType = -1;
-                                    }
-                                }
-                            }
-                            else
-                            {
-                                _deviceInfoResult = null;
-                                _subDeviceType = -1;
-                            }
+                            readDeviceType();
 
                             // When the type read fails _deviceInfoResult is null here, so this
                             // assignment throws a NullReferenceException.
@@ -740,14 +622,12 @@ namespace AlveVia
                     else
                     {
                         // read device type from defined memory space                        
-                        _deviceInfoResult = Builder.GetDeviceInfoResult(values);
+                        readDeviceType();
 
-                        // Direct connection takes the sub type from the builder result instead of
-                        // reading register 0x0080.
                         if (_deviceInfoResult != null)                       
                         {
-                            devicetype = _deviceInfoResult.devicetype;
-                            _subDeviceType = _deviceInfoResult._subDeviceType;
+                            _deviceInfoResult.devicetype = devicetype;
+                            _deviceInfoResult._subDeviceType = _subDeviceType;
                             control = false;                            
                         }
                         else
@@ -798,6 +678,72 @@ namespace AlveVia
                 
             }//end of direct connection
             waitForm1.Dispose();
+        }
+
+        /// <summary>
+        /// Identifies the unit from the header in values, then reads register 0x0080 and appends
+        /// the sub-type suffix to devicetype; _deviceInfoResult is null when either step fails.
+        /// Add, edit and direct connection all identify a unit this way.
+        /// </summary>
+        private void readDeviceType()
+        {
+            Boolean connection = false;
+            _deviceInfoResult = Builder.GetDeviceInfoResult(values);
+
+            if (_deviceInfoResult != null)
+            {
+                try
+                {
+                    connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), 0x0080, 0x0001, ref values, Program._ipSelection);
+                }
+                catch
+                {
+                    connection = false;
+                }
+                finally
+                {
+                    if (connection)
+                    {
+                        devicetype = _deviceInfoResult.devicetype;
+                        // The single register at 0x0080 selects the suffix
+                        // appended to the base type; an unknown value gives
+                        // "-undefined" and sub type 0xFF.
+                        if (values[0] == 0x0018)
+                        {
+                            // device is PMT or MOT
+                            devicetype = devicetype + "-11-RS485";
+                            _subDeviceType = 0;
+                        }
+                        else if (values[0] == 0x0064)
+                        {
+                            // device is Encoder
+                            devicetype = devicetype + "-13-RS485";
+                            _subDeviceType = 1;
+                        }
+                        else if (values[0] == 0x0038)
+                        {
+                            // device is key pad
+                            devicetype = devicetype + "-15-RS485";
+                            _subDeviceType = 2;
+                        }
+                        else
+                        {
+                            devicetype = devicetype + "-undefined";
+                            _subDeviceType = 0xFF;
+                        }
+                    }
+                    else
+                    {
+                        _deviceInfoResult = null;
+                        _subDeviceType = -1;
+                    }
+                }
+            }
+            else
+            {
+                _deviceInfoResult = null;
+                _subDeviceType = -1;
+            }
         }
 
         //create device.txt file
@@ -1161,7 +1107,7 @@ namespace AlveVia
 
         private void AddingDevice_Load(object sender, EventArgs e)
         {
-
+            _labelAssing(null, lang);
         }
 
         private void iptx1_KeyPress(object sender, KeyPressEventArgs e)

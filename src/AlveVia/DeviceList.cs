@@ -253,8 +253,8 @@ namespace AlveVia
 
         public DeviceList(DeviceInfo __dCI)
         {
-            __deviceConInfo = __dCI;
             initializeDeviceListComponent();
+            __deviceConInfo = __dCI;
         }
     }
 }

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace AlveVia.Tests
+{
+    public class DeviceFileTests : IDisposable
+    {
+        private readonly WorkingFolder folder = new WorkingFolder();
+        private readonly DeviceFile deviceFile = new DeviceFile();
+
+        public void Dispose()
+        {
+            folder.Dispose();
+        }
+
+        internal static String Record(Int32 id, String type, String com, String description, String ipSelection, String ip, Int32 port)
+        {
+            return new DeviceInfo(id, Byte.Parse(ipSelection), com, ip, port, 9600, 1, type, description).GetFileString();
+        }
+
+        internal static String OldRecord(Int32 id, String com)
+        {
+            return "[ Device " + id + " ]\n{\nType=ASTRO-11-RS485,\nCOM=" + com + ",\nSira No=1,\nBaud=9600,\nTanim=Old,\n}\n";
+        }
+
+        [Fact]
+        public void RestoreAndStructureCheckRepairHeadersAndStrayBraces()
+        {
+            File.WriteAllText("device.txt", Record(1, "ASTRO", "/dev/ttyS0", "A", "0", "...", 1000).Replace(" ]", "]") + "}\n" + Record(2, "ASTRO", "", "B", "1", "10.0.0.9", 1502));
+
+            deviceFile.RestoreDeviceFile();
+            Assert.True(deviceFile.CheckFileStructure());
+
+            Assert.Equal(Record(1, "ASTRO", "/dev/ttyS0", "A", "0", "...", 1000) + Record(2, "ASTRO", "", "B", "1", "10.0.0.9", 1502), folder.DeviceFile);
+            Assert.Empty(Directory.GetFiles(".", "device_*"));
+        }
+
+        [Fact]
+        public void AnOlderFileIsRecognisedAndConverted()
+        {
+            Assert.True(deviceFile.CheckFileVersion());
+            File.WriteAllText("device.txt", OldRecord(1, "COM1") + OldRecord(2, "COM2"));
+            Assert.False(deviceFile.CheckFileVersion());
+
+            deviceFile.ConvertDeviceFile();
+
+            Assert.True(deviceFile.CheckFileVersion());
+            List<DeviceInfo> list = deviceFile.GetDeviceInfoList();
+            Assert.Equal(2, list.Count);
+            Assert.Equal("COM2", list[1].ComAddress);
+            Assert.Equal(0, list[1].IpSelection);
+            Assert.Equal("...", list[1].IpAddress);
+            Assert.Equal(1000, list[1].Port);
+        }
+
+        [Fact]
+        public void ReadingStopsAtARecordThatDoesNotParse()
+        {
+            File.WriteAllText("device.txt", Record(1, "ASTRO-13-RS485", "", "A", "1", "10.0.0.9", 1502) + Record(2, "ASTRO", "", "B", "1", "10.0.0.9", 1502).Replace("PortNumber=1502", "PortNumber=x") + Record(3, "ASTRO", "COM3", "C", "0", "...", 1000));
+
+            List<DeviceInfo> list = deviceFile.GetDeviceInfoList();
+
+            DeviceInfo first = Assert.Single(list);
+            Assert.Equal(1, first.Id);
+            Assert.Equal("ASTRO-13-RS485", first.DeviceType);
+            Assert.Equal("10.0.0.9", first.IpAddress);
+            Assert.Equal(1502, first.Port);
+            Assert.Equal(1, first.IpSelection);
+        }
+
+        [Fact]
+        public void DeleteRemovesTheRecordAndRenumbersTheRest()
+        {
+            File.WriteAllText("device.txt", Record(1, "ASTRO", "COM1", "A", "0", "...", 1000) + Record(2, "ASTRO", "COM2", "B", "0", "...", 1000) + Record(3, "ASTRO", "COM3", "C", "0", "...", 1000));
+
+            Assert.True(deviceFile.DeleteDevice(2));
+
+            Assert.Equal(Record(1, "ASTRO", "COM1", "A", "0", "...", 1000) + Record(2, "ASTRO", "COM3", "C", "0", "...", 1000), folder.DeviceFile);
+            Assert.Empty(Directory.GetFiles(".", "device_*"));
+        }
+    }
+}
