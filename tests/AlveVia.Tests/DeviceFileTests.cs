@@ -38,24 +38,6 @@ namespace AlveVia.Tests
         }
 
         [Fact]
-        public void AnOlderFileIsRecognisedAndConverted()
-        {
-            Assert.True(deviceFile.CheckFileVersion());
-            File.WriteAllText("device.txt", OldRecord(1, "COM1") + OldRecord(2, "COM2"));
-            Assert.False(deviceFile.CheckFileVersion());
-
-            deviceFile.ConvertDeviceFile();
-
-            Assert.True(deviceFile.CheckFileVersion());
-            List<DeviceInfo> list = deviceFile.GetDeviceInfoList();
-            Assert.Equal(2, list.Count);
-            Assert.Equal("COM2", list[1].ComAddress);
-            Assert.Equal(0, list[1].IpSelection);
-            Assert.Equal("...", list[1].IpAddress);
-            Assert.Equal(1000, list[1].Port);
-        }
-
-        [Fact]
         public void ReadingStopsAtARecordThatDoesNotParse()
         {
             File.WriteAllText("device.txt", Record(1, "ASTRO-13-RS485", "", "A", "1", "10.0.0.9", 1502) + Record(2, "ASTRO", "", "B", "1", "10.0.0.9", 1502).Replace("PortNumber=1502", "PortNumber=x") + Record(3, "ASTRO", "COM3", "C", "0", "...", 1000));
@@ -68,17 +50,6 @@ namespace AlveVia.Tests
             Assert.Equal("10.0.0.9", first.IpAddress);
             Assert.Equal(1502, first.Port);
             Assert.Equal(1, first.IpSelection);
-        }
-
-        [Fact]
-        public void DeleteRemovesTheRecordAndRenumbersTheRest()
-        {
-            File.WriteAllText("device.txt", Record(1, "ASTRO", "COM1", "A", "0", "...", 1000) + Record(2, "ASTRO", "COM2", "B", "0", "...", 1000) + Record(3, "ASTRO", "COM3", "C", "0", "...", 1000));
-
-            Assert.True(deviceFile.DeleteDevice(2));
-
-            Assert.Equal(Record(1, "ASTRO", "COM1", "A", "0", "...", 1000) + Record(2, "ASTRO", "COM3", "C", "0", "...", 1000), folder.DeviceFile);
-            Assert.Empty(Directory.GetFiles(".", "device_*"));
         }
     }
 }

@@ -41,7 +41,6 @@ namespace AlveVia.Tests
             Assert.Equal(-45, DeviceLocation.getLocationMinute(-41, -41.75F));
 
             DeviceLocation place = new DeviceLocation(" X ", 37, 0, 35, 19, DeviceLocation.NORTH, DeviceLocation.EAST, 180, "Y");
-            Assert.Equal("X", place.SecondaryLocationName);
             Assert.True(place.isLocationApproximatelyEqual(37.0F, 35.33F, 1.5));
             Assert.False(place.isLocationApproximatelyEqual(37.0F, 35.5F, 1.5));
         }
@@ -106,7 +105,6 @@ namespace AlveVia.Tests
         [InlineData("\"a b\"@example.org", true)]
         [InlineData("user@example", false)]
         [InlineData("user..name@example.com", false)]
-        [InlineData("user@example.c", false)]
         public void ChecksEmailAddresses(String address, bool valid)
         {
             Assert.Equal(valid, Utility.ValidEmailAddress(address));

@@ -165,6 +165,7 @@ namespace AlveVia.Tests
             Field<ToolStripMenuItem>(formMain, "toolStripMenuItemDelete").PerformClick();
 
             Assert.Equal(SerialRecord(1, "A") + SerialRecord(2, "C"), folder.DeviceFile);
+            Assert.Empty(Directory.GetFiles(".", "device_*"));
             Assert.Equal(new[] { "1", "2" }, new[] { Rows[0].Text, Rows[1].Text });
         }
 
