@@ -124,7 +124,7 @@ namespace AstroStandIn
         /// The reply to one frame, or null where a slave on a real bus stays silent: a bad CRC or
         /// another slave's address.
         /// </summary>
-        internal byte[] answer(byte[] frame)
+        private byte[] answer(byte[] frame)
         {
             Int32 n = frame.Length;
             if (crc16(frame, n - 2) != (frame[n - 2] | frame[n - 1] << 8) || frame[0] != address)
