@@ -210,7 +210,7 @@ namespace AlveVia
             String[] bauds = {"9600", "19200", "38400","57600","115200" };
 
             // GetPortNames is called only to probe for an exception; after Dispose the constructor
-            // still continues and calls it again.
+            // stops there.
             try
             {
                 System.IO.Ports.SerialPort.GetPortNames();
@@ -219,6 +219,7 @@ namespace AlveVia
             {
                 MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("NoCOMPort"));                
                 Dispose();
+                return;
             }
 
             //add the ports to combobox
@@ -406,12 +407,19 @@ namespace AlveVia
                         }
                         else
                         {
-                            control = false;
                             readDeviceType();
 
-                            // When the type read fails _deviceInfoResult is null here, so this
-                            // assignment throws a NullReferenceException.
-                            _deviceInfoResult.devicetype = devicetype;
+                            if (_deviceInfoResult != null)
+                            {
+                                control = false;
+                                _deviceInfoResult.devicetype = devicetype;
+                            }
+                            else
+                            {
+                                //the unit answered but is not recognised, nothing is saved
+                                control = true;
+                                MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("IsNorvavan"), Norvavan.Tools.Language.getInstance().GetString("DeviceConflict"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                            }
                         }
 
                         mb.Close(Program._ipSelection);
@@ -491,7 +499,9 @@ namespace AlveVia
                     tempArray[1] = "COM=" + comboCom.SelectedItem + ",";
                     tempArray[2] = "Sira No=" + numericUpDownDeviceOrder.Value + ",";
                     tempArray[3] = "Baud=" + comboBoxBaudRate.SelectedItem + ",";
-                    tempArray[4] = "Tanim=" + textBoxDeviceDescription.Text + ",";
+                    String tanim = textBoxDeviceDescription.Text;
+                    replaceSpaces(ref tanim);
+                    tempArray[4] = "Tanim=" + tanim + ",";
                     if (radioButtonComPort.Checked == true)
                     {
                         tempArray[5] = "ComIpSelection=0,";
@@ -542,23 +552,30 @@ namespace AlveVia
 
                             readDeviceType();
 
-                            // When the type read fails _deviceInfoResult is null here, so this
-                            // assignment throws a NullReferenceException.
-                            _deviceInfoResult.devicetype = devicetype;
+                            if (_deviceInfoResult != null)
+                            {
+                                _deviceInfoResult.devicetype = devicetype;
+                            }
+                            else
+                            {
+                                MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("IsNorvavan"), Norvavan.Tools.Language.getInstance().GetString("DeviceConflict"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                            }
                         }
 
                         mb.Close(Program._ipSelection);
-                        // devicetype still holds the value from a previous click or null when the
-                        // type read failed, and that is written to the record.
-                        tempArray[0] = "Type=" + devicetype + ",";
-                        FormMain.howmanyrecord(); 
-                        // ind is the record number passed in by the caller, used to find the "[
-                        // Device n ]" header to rewrite.
-                        Int32 i = ind;                        
-                        //write contents of changes to device.txt
-                        readwritebyblock(0, "device.txt", 10, i, tempArray);
+                        // the record is rewritten only for a unit that answered and was recognised
+                        if (_deviceInfoResult != null)
+                        {
+                            tempArray[0] = "Type=" + devicetype + ",";
+                            FormMain.howmanyrecord(); 
+                            // ind is the record number passed in by the caller, used to find the "[
+                            // Device n ]" header to rewrite.
+                            Int32 i = ind;                        
+                            //write contents of changes to device.txt
+                            readwritebyblock(0, "device.txt", 10, i, tempArray);
 
-                        _refreshDODGMain = true;
+                            _refreshDODGMain = true;
+                        }
                         Dispose();
                     }//end of if modbus open
                     else
@@ -1114,6 +1131,10 @@ namespace AlveVia
         {
             bool error = false;
             MaskedTextBox txtBox = sender as MaskedTextBox;
+
+            //backspace only deletes a digit
+            if (e.KeyChar == '\b')
+                return;
 
             if (e.KeyChar == '.' || e.KeyChar == ' ')
             {

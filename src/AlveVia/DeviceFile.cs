@@ -93,6 +93,8 @@ namespace AlveVia
                     }
                     catch
                     {
+                        // device.txt stays as it is, beside its backup
+                        return returnVal;
                     }
                     finally
                     {
@@ -102,8 +104,7 @@ namespace AlveVia
                             wtr.Close();
                     }
 
-                    // This runs outside the try, so a failure to produce tmp2.txt throws to the
-                    // caller.
+                    // Reached only when tmp2.txt was written in full.
                     File.Copy("tmp2.txt", "device.txt", true);
                     File.Delete("tmp2.txt");
                 }
@@ -216,7 +217,8 @@ namespace AlveVia
             }
             catch
             {
-
+                // device.txt stays in its old layout
+                return;
             }
             finally
             {
@@ -337,6 +339,8 @@ namespace AlveVia
             }
             catch
             {
+                // device.txt stays as it is
+                return;
             }
             finally
             {
@@ -364,6 +368,11 @@ namespace AlveVia
 
             // The list must be read before device.txt is removed below.
             List<DeviceInfo> deviceList_ = GetDeviceInfoList();
+
+            // A record that does not parse ends the list early. The file is then left as it is,
+            // since rewriting it from that list would drop every later record.
+            if (File.Exists("device.txt") && Array.FindAll(File.ReadAllLines("device.txt"), line => line.StartsWith("[ Device")).Length != deviceList_.Count)
+                return false;
 
             String deviceBackupPath = "device_%date%.txt";
 

@@ -152,6 +152,9 @@ namespace AlveVia
         /// </summary>
         private void showAddingDevice(AddingDevice addingDevice)
         {
+            // the dialog disposes itself in its constructor when the ports cannot be listed
+            if (addingDevice.IsDisposed)
+                return;
             Enabled = false;
             addingDevice.Disposed += delegate(object sender, EventArgs e)
             {

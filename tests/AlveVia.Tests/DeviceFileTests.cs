@@ -38,6 +38,17 @@ namespace AlveVia.Tests
         }
 
         [Fact]
+        public void DeleteLeavesAFileWithARecordThatDoesNotParseAsItIs()
+        {
+            String before = Record(1, "ASTRO", "", "A", "1", "10.0.0.9", 1502) + Record(2, "ASTRO", "", "B", "1", "10.0.0.9", 1502).Replace("Sira No=1", "Sira No=x") + Record(3, "ASTRO", "COM3", "C", "0", "...", 1000);
+            File.WriteAllText("device.txt", before);
+
+            Assert.False(deviceFile.DeleteDevice(1));
+
+            Assert.Equal(before, folder.DeviceFile);
+        }
+
+        [Fact]
         public void ReadingStopsAtARecordThatDoesNotParse()
         {
             File.WriteAllText("device.txt", Record(1, "ASTRO-13-RS485", "", "A", "1", "10.0.0.9", 1502) + Record(2, "ASTRO", "", "B", "1", "10.0.0.9", 1502).Replace("PortNumber=1502", "PortNumber=x") + Record(3, "ASTRO", "COM3", "C", "0", "...", 1000));

@@ -14,23 +14,31 @@ namespace AlveVia.Tests
 {
     /// <summary>
     /// The ASTRO stand-ins the tests talk to: Unit (slave 1, sub-type 0x18) over TCP and through
-    /// the stand-in serial line SerialPort; Undefined (slave 1, sub-type 0x99) over TCP; and
-    /// ClosedPort, where nothing listens.
+    /// the stand-in serial line SerialPort; Undefined (slave 1, sub-type 0x99) over TCP;
+    /// Unrecognised (slave 1, its first identity register written to 0) over TCP; and ClosedPort,
+    /// where nothing listens.
     /// </summary>
     public class StandIn : IDisposable
     {
         public const String SerialPort = "/dev/ttyUSB90";
         public readonly Int32 Unit;
         public readonly Int32 Undefined;
+        public readonly Int32 Unrecognised;
         public readonly Int32 ClosedPort;
         private readonly AstroUnit unit = new AstroUnit(1, 0x18);
         private readonly AstroUnit undefined = new AstroUnit(1, 0x99);
+        private readonly AstroUnit unrecognised = new AstroUnit(1, 0x18);
         private readonly Process serialLine;
 
         public StandIn()
         {
             Unit = unit.Start(0);
             Undefined = undefined.Start(0);
+            Unrecognised = unrecognised.Start(0);
+            modbus mb = new modbus();
+            Assert.True(mb.Open(null, 9600, 8, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.One, "1", "127.0.0.1", Unrecognised, 1));
+            Assert.True(mb.SendFc16(1, 0, 1, new UInt16[] { 0 }, "1"));
+            mb.Close("1");
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
             ClosedPort = ((IPEndPoint)closed.LocalEndpoint).Port;
@@ -58,6 +66,7 @@ namespace AlveVia.Tests
             Process.Start("kill", serialLine.Id.ToString()).WaitForExit();
             unit.Stop();
             undefined.Stop();
+            unrecognised.Stop();
         }
     }
 

@@ -205,6 +205,36 @@ namespace AlveVia.Tests
         }
 
         [Fact]
+        public void AnUnrecognisedUnitIsNotAddedAndTheDialogStaysOpen()
+        {
+            Start();
+            AddingDevice dialog = Open("toolStripMenuItemAdd");
+            FillTcp(dialog, standIn.Unrecognised, 1, "Unknown");
+
+            Field<Button>(dialog, "button1").PerformClick();
+
+            Assert.Equal(new[] { "Unknown Device" }, folder.ClosedWindows);
+            Assert.True(AddingDevice.control);
+            Assert.False(dialog.IsDisposed);
+            Assert.Null(folder.DeviceFile);
+            dialog.Dispose();
+        }
+
+        [Fact]
+        public void BackspaceInAnAddressBoxIsNoError()
+        {
+            Start();
+            AddingDevice dialog = Open("toolStripMenuItemAdd");
+            MaskedTextBox box = Field<MaskedTextBox>(dialog, "iptx1");
+
+            // the key press as the box hands it on
+            typeof(AddingDevice).GetMethod("iptx1_KeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new Object[] { box, new KeyPressEventArgs('\b') });
+
+            Assert.Empty(folder.ClosedWindows);
+            dialog.Dispose();
+        }
+
+        [Fact]
         public void AddsAfterAnEarlierFailedTry()
         {
             File.WriteAllText("device.txt", "");
@@ -243,6 +273,28 @@ namespace AlveVia.Tests
 
             Assert.Equal(TcpRecord(1, "ASTRO-undefined", standIn.Undefined, "New") + SerialRecord(2, "Serial"), folder.DeviceFile);
             Assert.Equal("New", Rows[0].SubItems[2].Text);
+        }
+
+        [Fact]
+        public void EditKeepsTheRecordWhenTheUnitIsNotIdentified()
+        {
+            String before = TcpRecord(1, "ASTRO-11-RS485", standIn.Unit, "Old");
+            File.WriteAllText("device.txt", before);
+            Start();
+            Rows[0].Selected = true;
+
+            AddingDevice dialog = Open("toolStripMenuItemEdit");
+            Field<NumericUpDown>(dialog, "numericUpDownDeviceOrder").Value = 2;
+            Field<Button>(dialog, "button1").PerformClick();
+            Assert.Equal(new[] { "Connection Error" }, folder.ClosedWindows);
+
+            dialog = Open("toolStripMenuItemEdit");
+            Field<NumericUpDown>(dialog, "numericUpDownPort").Value = standIn.Unrecognised;
+            Field<Button>(dialog, "button1").PerformClick();
+            Assert.Equal(new[] { "Connection Error", "Unknown Device" }, folder.ClosedWindows);
+
+            Assert.True(dialog.IsDisposed);
+            Assert.Equal(before, folder.DeviceFile);
         }
 
         [Fact]
