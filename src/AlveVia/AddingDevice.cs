@@ -412,7 +412,6 @@ namespace AlveVia
                             if (_deviceInfoResult != null)
                             {
                                 control = false;
-                                _deviceInfoResult.devicetype = devicetype;
                             }
                             else
                             {
@@ -552,11 +551,7 @@ namespace AlveVia
 
                             readDeviceType();
 
-                            if (_deviceInfoResult != null)
-                            {
-                                _deviceInfoResult.devicetype = devicetype;
-                            }
-                            else
+                            if (_deviceInfoResult == null)
                             {
                                 MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("IsNorvavan"), Norvavan.Tools.Language.getInstance().GetString("DeviceConflict"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                             }
@@ -643,8 +638,6 @@ namespace AlveVia
 
                         if (_deviceInfoResult != null)                       
                         {
-                            _deviceInfoResult.devicetype = devicetype;
-                            _deviceInfoResult._subDeviceType = _subDeviceType;
                             control = false;                            
                         }
                         else
@@ -698,9 +691,9 @@ namespace AlveVia
         }
 
         /// <summary>
-        /// Identifies the unit from the header in values, then reads register 0x0080 and appends
-        /// the sub-type suffix to devicetype; _deviceInfoResult is null when either step fails.
-        /// Add, edit and direct connection all identify a unit this way.
+        /// Identifies the unit from the header in values, then reads register 0x0080, appends the
+        /// sub-type suffix to devicetype and stores both in _deviceInfoResult, which is null when
+        /// either step fails. Add, edit and direct connection all identify a unit this way.
         /// </summary>
         private void readDeviceType()
         {
@@ -748,6 +741,8 @@ namespace AlveVia
                             devicetype = devicetype + "-undefined";
                             _subDeviceType = 0xFF;
                         }
+                        _deviceInfoResult.devicetype = devicetype;
+                        _deviceInfoResult._subDeviceType = _subDeviceType;
                     }
                     else
                     {
