@@ -1200,10 +1200,9 @@ namespace AlveVia
             tanimKutusu_EnableorDisable();
             if ((txtBox.Text == null) || (txtBox.Text.Trim().Length == 0))
                 return;
-            // The error flag is true when the text parses, so the message shows only for text that
-            // is not a whole number.
-            bool error = Int32.TryParse(txtBox.Text, out d);
-            if (!error)
+            // The message shows only for text that is not a whole number.
+            bool isNumber = Int32.TryParse(txtBox.Text, out d);
+            if (!isNumber)
             {
                 MessageBox.Show(this, Language.getInstance().GetString("NumValRange"), Language.getInstance().GetString("Invalid"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
