@@ -379,7 +379,7 @@ namespace AlveVia
                     if (isConnected)
                     {
                         //read device type from defined memory space
-                        Boolean connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), 0x0000, 0x0008, ref values, Program._ipSelection);
+                        Boolean connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), address, howmany, ref values, Program._ipSelection);
                         if (connection == false)
                         {
                             DialogResult dResult = MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("DataTransferError"), Norvavan.Tools.Language.getInstance().GetString("ConnectionError"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -533,7 +533,7 @@ namespace AlveVia
                     }
                     if (isConnected)
                     {
-                        Boolean connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), 0x0000, 0x0008, ref values, Program._ipSelection);
+                        Boolean connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), address, howmany, ref values, Program._ipSelection);
                         if (connection == false)
                         {
                             DialogResult dResult = MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("DataTransferError"), Norvavan.Tools.Language.getInstance().GetString("ConnectionError"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -606,7 +606,7 @@ namespace AlveVia
                 if (isConnected)
                 {
                     //try to read the device type
-                    Boolean connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), 0x0000, 0x0008, ref values, Program._ipSelection);
+                    Boolean connection = mb.SendFc3(Convert.ToByte(numericUpDownDeviceOrder.Value), address, howmany, ref values, Program._ipSelection);
                     if (connection == false)
                     {
                         DialogResult dResult = MessageBox.Show(Norvavan.Tools.Language.getInstance().GetString("DataTransferError"), Norvavan.Tools.Language.getInstance().GetString("ConnectionError"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -917,7 +917,7 @@ namespace AlveVia
                         howmany++;
                     // Only the header matching number exactly is rewritten; every other line is
                     // copied through unchanged into tempstore.
-                    if (line == "[ Device " + number + " ]")
+                    if (line == rec)
                     {
                         tempstore = tempstore + line + "\n";
                         position++;
