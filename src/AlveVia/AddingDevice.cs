@@ -766,7 +766,6 @@ namespace AlveVia
             FileStream file = new FileStream("device.txt", FileMode.CreateNew, FileAccess.Write);
 
             //start writing into file in append mode
-            System.IO.StreamWriter sw = new StreamWriter(file);
             cihazKayitDosyayaYaz(file, type, "0");
         }
 
@@ -899,7 +898,6 @@ namespace AlveVia
 
 
 
-            FileStream fs = null;
             FileStream outFile;
             Int32 howmany = 0;
             StreamReader sr = null;
@@ -960,7 +958,6 @@ namespace AlveVia
             finally
             {
                 if (sr != null) sr.Close();
-                if (fs != null) fs.Close();
             }
 
             // With position 0 the old file is copied to both backup names and then recreated from
@@ -1096,7 +1093,6 @@ namespace AlveVia
             {
                 if (textBoxDeviceDescription.Enabled == true)
                 {
-                    Int32 p = textBoxDeviceDescription.Text.Length;
                     if (textBoxDeviceDescription.Text.Length > 0)
                     {
                         button1.Enabled = true;
@@ -1133,13 +1129,13 @@ namespace AlveVia
 
             if (e.KeyChar == '.' || e.KeyChar == ' ')
             {
-                if (!(sender as MaskedTextBox).Equals(iptx4))
+                if (!txtBox.Equals(iptx4))
                 {
-                    ((sender as MaskedTextBox).Tag as MaskedTextBox).Focus();
+                    (txtBox.Tag as MaskedTextBox).Focus();
                 }
                 else
                 {
-                    (numericUpDownPort as Control).Focus();
+                    numericUpDownPort.Focus();
                 }
             }
             else if (e.KeyChar < '0' || e.KeyChar > '9')
@@ -1165,7 +1161,7 @@ namespace AlveVia
                     error = true;
                 }
                 if (txtBox.Text == "")
-                    txtBox.Text = Convert.ToString("");
+                    txtBox.Text = "";
             }
 
             if (error)
@@ -1178,15 +1174,13 @@ namespace AlveVia
                 // key makes three and focus moves to the next box.
                 if (txtBox.Text.Length == 2)
                 {
-                    MaskedTextBox txtNextObj = sender as MaskedTextBox;
-                    if (!(sender as MaskedTextBox).Equals(iptx4))
+                    if (!txtBox.Equals(iptx4))
                     {
-                        MaskedTextBox txt = txtNextObj.Tag as MaskedTextBox;
-                        (txt as Control).Focus();
+                        (txtBox.Tag as MaskedTextBox).Focus();
                     }
                     else
                     {
-                        (numericUpDownPort as Control).Focus();
+                        numericUpDownPort.Focus();
                     }
                 }
             }
