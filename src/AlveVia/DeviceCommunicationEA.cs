@@ -28,7 +28,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0x0000, (ushort)8, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0x0000, 8, ref read, _rdd0.IpSelection.ToString());
 
             // Close runs even when Open failed, so each method leaves the link closed whatever the
             // outcome.
@@ -50,7 +50,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0xA000, (ushort)1, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0xA000, 1, ref read, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -70,7 +70,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, (ushort)0xA001, (ushort)2, new ushort[] { AnOutOrder, AnOutSourceOrder }, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, 0xA001, 2, new ushort[] { AnOutOrder, AnOutSourceOrder }, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -85,7 +85,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, (ushort)0xA003, (ushort)1, new ushort[] { config }, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, 0xA003, 1, new ushort[] { config }, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -101,7 +101,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0xA003, (ushort)1, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0xA003, 1, ref read, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -124,7 +124,7 @@ namespace AlveVia
             // Reads 11 registers, 0xA004 through 0xA00E, which overlaps the 0xA006 block written
             // by WriteDevice_SET.
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0xA004, (ushort)11, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0xA004, 11, ref read, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -145,7 +145,7 @@ namespace AlveVia
             // 0xA00B lies inside the range read by ReadDeviceAnOutInfo, so the two reads return
             // some of the same registers.
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0xA00B, (ushort)4, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0xA00B, 4, ref read, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -163,7 +163,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, (ushort)0xA006, (ushort)5, new ushort[] { AnOutCurrentType, UpperValue1, UpperValue2, LowerValue1, LowerValue2 }, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, 0xA006, 5, new ushort[] { AnOutCurrentType, UpperValue1, UpperValue2, LowerValue1, LowerValue2 }, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -179,7 +179,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, (ushort)0x8381, (ushort)2, array, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, 0x8381, 2, array, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -194,7 +194,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, (ushort)0x8383, (ushort)1, new ushort[] { (ushort)value }, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, 0x8383, 1, new ushort[] { (ushort)value }, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -210,7 +210,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0x8384, (ushort)6, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0x8384, 6, ref read, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -228,7 +228,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, (ushort)0x8386, (ushort)4, array, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc16(_rdd0.DeviceOrder, 0x8386, 4, array, _rdd0.IpSelection.ToString());
 
             _modbus.Close(_rdd0.IpSelection.ToString());
 
@@ -245,7 +245,7 @@ namespace AlveVia
             isOpen = _modbus.Open(_rdd0.ComAddress, _rdd0.BaudRate, 8, Parity.None, StopBits.One, _rdd0.IpSelection.ToString(), _rdd0.IpAddress, _rdd0.Port, _rdd0.DeviceOrder);
 
             if (isOpen)
-                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, (ushort)0x8383, (ushort)1, ref read, _rdd0.IpSelection.ToString());
+                isOK = _modbus.SendFc3(_rdd0.DeviceOrder, 0x8383, 1, ref read, _rdd0.IpSelection.ToString());
 
 
             _modbus.Close(_rdd0.IpSelection.ToString());

@@ -83,8 +83,8 @@ namespace AlveVia
             // Any cell text other than "True", including empty or "1", maps to 0, which means
             // serial.
             IpSelection = (Byte)(record[1].ToString() == "True" ? 1 : 0);
-            ComAddress = (String)record[2].ToString();
-            IpAddress = (String)record[3].ToString();
+            ComAddress = record[2].ToString();
+            IpAddress = record[3].ToString();
             Int32.TryParse(record[4].ToString(), out _port);
             Int32.TryParse(record[5].ToString(), out _baudRate);
             // Values outside 0 to 255 fail to parse and leave DeviceOrder at 0.
