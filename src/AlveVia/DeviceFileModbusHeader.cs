@@ -123,7 +123,7 @@ namespace AlveVia
             StartAddress = startAddressH;
             _processInfo = (ushort)buffer[6];
             Int32 fileSizeH = buffer[7];
-            fileSizeH = buffer[7] << 16;
+            fileSizeH <<= 16;
             fileSizeH += buffer[8];
             FileSize = fileSizeH;
           
@@ -151,7 +151,7 @@ namespace AlveVia
             StartAddress = startAddressH;
             _processInfo = (ushort)buffer[6];
             Int32 fileSizeH = buffer[7];
-            fileSizeH = buffer[7] << 16;
+            fileSizeH <<= 16;
             fileSizeH += buffer[8];
             FileSize = fileSizeH;
 
