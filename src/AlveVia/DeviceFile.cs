@@ -251,9 +251,8 @@ namespace AlveVia
                 {
                     // Each record takes 11 lines, so the position within the record selects the
                     // field. A blank or extra line shifts every later record.
-                    Int32 tmp = lineCount % 11;
                     String[] strSplit = str.Split('=');
-                    switch (tmp)
+                    switch (lineCount % 11)
                     {
                         case 0:
                             __deviceInfo = new DeviceInfo();
