@@ -219,7 +219,7 @@ namespace AlveVia
         {
             lock (this)
             {
-                StreamWriter sr = null;
+                StreamWriter writer = null;
                 // The path is relative, so it resolves against the process working directory, not
                 // the executable folder.
                 String logFilePath = logDirectory + DateTime.Now.ToString("yyyy.MM.dd") + ".log";
@@ -232,18 +232,18 @@ namespace AlveVia
 
                     if (!File.Exists(logFilePath))
                     {
-                        sr = File.CreateText(logFilePath);
+                        writer = File.CreateText(logFilePath);
                     }
                     else
                     {
-                        sr = File.AppendText(logFilePath);
+                        writer = File.AppendText(logFilePath);
                     }
                 }
                 catch
                 {
-                    sr = null;
+                    writer = null;
                 }
-                return sr;
+                return writer;
             }
         }
     }
