@@ -251,10 +251,10 @@ namespace AlveVia
             initializeDeviceListComponent();
         }
 
-        public DeviceList(DeviceInfo __dCI)
+        public DeviceList(DeviceInfo deviceConInfo)
         {
             initializeDeviceListComponent();
-            __deviceConInfo = __dCI;
+            __deviceConInfo = deviceConInfo;
         }
     }
 }
