@@ -565,9 +565,8 @@ namespace AlveVia
                             FormMain.howmanyrecord(); 
                             // ind is the record number passed in by the caller, used to find the "[
                             // Device n ]" header to rewrite.
-                            Int32 i = ind;                        
                             //write contents of changes to device.txt
-                            readwritebyblock(0, "device.txt", 10, i, tempArray);
+                            readwritebyblock(0, "device.txt", 10, ind, tempArray);
 
                             _refreshDODGMain = true;
                         }
@@ -668,10 +667,9 @@ namespace AlveVia
                         String deviceOrder = Convert.ToString(numericUpDownDeviceOrder.Value);
                         String baud = Convert.ToString(comboBoxBaudRate.SelectedItem);
                         String type = _deviceInfoResult.devicetype;
-                        Int32 langno = lang;
                         // The monitoring form is chosen from the parsed device info; a null form
                         // leaves this dialog open.
-                        Form mForm = Builder.GetMonitoringForm(_deviceInfoResult, formMain, comAddress, deviceOrder, baud, type,langno);
+                        Form mForm = Builder.GetMonitoringForm(_deviceInfoResult, formMain, comAddress, deviceOrder, baud, type,lang);
 
                         if (mForm != null)
                         {
