@@ -1106,7 +1106,7 @@ namespace AlveVia
 
         }
 
-        private void TextBox1_TextChanged(object sender, EventArgs e)
+        private void textBoxDeviceDescription_TextChanged(object sender, EventArgs e)
         {
             tanimKutusu_EnableorDisable();
         }
@@ -1201,7 +1201,7 @@ namespace AlveVia
         }
 
       
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void radioButtonComPort_CheckedChanged(object sender, EventArgs e)
         {
             addDeviceRadioButtonFormUpdate();
         }
@@ -1230,7 +1230,7 @@ namespace AlveVia
             tanimKutusu_EnableorDisable();
         }
 
-        private void comboBox2_KeyPress(object sender, KeyPressEventArgs e)
+        private void comboBoxBaudRate_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Enter in the baud rate box acts as the main button, only when it is enabled.
             if (e.KeyChar == (char)13)
@@ -1357,7 +1357,7 @@ namespace AlveVia
             this.comboBoxBaudRate.Name = "comboBoxBaudRate";
             this.comboBoxBaudRate.Size = new System.Drawing.Size(95, 21);
             this.comboBoxBaudRate.TabIndex = 18;
-            this.comboBoxBaudRate.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBox2_KeyPress);
+            this.comboBoxBaudRate.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.comboBoxBaudRate_KeyPress);
             // 
             // button1
             // 
@@ -1388,7 +1388,7 @@ namespace AlveVia
             this.textBoxDeviceDescription.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.textBoxDeviceDescription.Size = new System.Drawing.Size(234, 20);
             this.textBoxDeviceDescription.TabIndex = 20;
-            this.textBoxDeviceDescription.TextChanged += new System.EventHandler(this.TextBox1_TextChanged);
+            this.textBoxDeviceDescription.TextChanged += new System.EventHandler(this.textBoxDeviceDescription_TextChanged);
             // 
             // groupBox1
             // 
@@ -1562,7 +1562,7 @@ namespace AlveVia
             this.radioButtonComPort.TabIndex = 2;
             this.radioButtonComPort.TabStop = true;
             this.radioButtonComPort.UseVisualStyleBackColor = true;
-            this.radioButtonComPort.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.radioButtonComPort.CheckedChanged += new System.EventHandler(this.radioButtonComPort_CheckedChanged);
             // 
             // radioButtonIp
             // 
